@@ -34,7 +34,7 @@ public class SceneBehaviour : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        enCurrentMood = eNewMood = moodState.bPeace;
+        enCurrentMood = eNewMood = moodState.nertual;
         if (!IsOldButterflyVersion)
             Debug.Log("is my singleton null? " + (my_singleton == null));
     }

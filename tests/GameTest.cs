@@ -1,0 +1,79 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Vuforia;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Base of every test: an empty world and a captured log, with the few helpers that build objects
+/// as a scene holds them and run frames.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    readonly TextWriter console = Console.Out;
+    readonly StringWriter log = new StringWriter();
+
+    protected GameTest()
+    {
+        Player.Reset();
+        Console.SetOut(log);
+    }
+
+    public void Dispose() { Console.SetOut(console); }
+
+    protected string Log { get { return log.ToString(); } }
+
+    protected static GameObject Make(string name, Transform parent = null, Vector3 localPosition = default(Vector3))
+    {
+        GameObject o = new GameObject(name);
+        o.transform.parent = parent;
+        o.transform.localPosition = localPosition;
+        return o;
+    }
+
+    protected static T Add<T>(string name, Transform parent = null) where T : Component, new()
+    {
+        return Make(name, parent).AddComponent<T>();
+    }
+
+    protected static Animation Clips(GameObject o, params object[] nameLength)
+    {
+        Animation a = o.AddComponent<Animation>();
+        for (int i = 0; i < nameLength.Length; i += 2)
+            a.AddClip((string)nameLength[i], Convert.ToSingle(nameLength[i + 1]), WrapMode.Once);
+        return a;
+    }
+
+    /// <summary>Runs frames of 0.02 s for the given seconds.</summary>
+    protected static void Run(float seconds)
+    {
+        for (int i = 0; i < Math.Round(seconds / 0.02f); i++) Player.Frame(0.02f);
+    }
+
+    protected static Camera MainCamera(string name = "ARCamera")
+    {
+        GameObject o = Make(name);
+        o.tag = "MainCamera";
+        return o.AddComponent<Camera>();
+    }
+
+    /// <summary>The six image targets ImageTargetCard_dande1..6 with their event handlers.</summary>
+    protected static GameObject[] Cards()
+    {
+        return Enumerable.Range(1, 6).Select(n =>
+        {
+            GameObject card = Make("ImageTargetCard_dande" + n);
+            card.AddComponent<ImageTargetBehaviour>().TrackableName = "dande" + n;
+            card.AddComponent<DefaultTrackableEventHandler>().to_show = new GameObject[0];
+            return card;
+        }).ToArray();
+    }
+
+    protected static void Track(GameObject card, bool found)
+    {
+        card.GetComponent<TrackableBehaviour>().SetStatus(found ? TrackableBehaviour.Status.TRACKED : TrackableBehaviour.Status.NOT_FOUND);
+    }
+}
