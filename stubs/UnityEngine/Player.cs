@@ -15,6 +15,8 @@ namespace UnityEngine
         public static bool Running { get; internal set; } = true;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
+        /// <summary>Every live object of the scene, active or not.</summary>
+        public static IEnumerable<GameObject> Objects { get { return objects.ToList(); } }
         internal static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly Dictionary<Renderer, bool> visible = new Dictionary<Renderer, bool>();
@@ -80,6 +82,7 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour b in Live(true).Where(b => !b.started))
             {
+                if (!b.enabled || !b.gameObject.activeInHierarchy) continue;
                 b.started = true;
                 IEnumerator routine = Call(b, "Start") as IEnumerator;
                 if (routine != null) StartCoroutine(b, routine);
