@@ -33,7 +33,7 @@ public class dande3_animation2 : MonoBehaviour {
 		// Thresholds are clip seconds; Stop rewinds the clip, so after reset_animation neither
 		// fires until replay.
 		if(GetComponent<Animation>()["Take 001"].time > 8){
-			GameObject circle_obj = GameObject.Find("ImageTargetCard_dande4/painting_3_animation/sleeping/Capsule002/polySurface9");
+			GameObject circle_obj = transform.Find("sleeping/Capsule002/polySurface9").gameObject;
 			circle_obj.SetActive(false);
 		}
 		if(GetComponent<Animation>()["Take 001"].time > 13){ 

@@ -38,6 +38,7 @@ namespace Vuforia
             if (mTrackableBehaviour)
             {
                 mTrackableBehaviour.RegisterTrackableEventHandler(this);
+                TrackerInfo.Instance.OnAddTrackable(mTrackableBehaviour.TrackableName);
             }
         }
 
@@ -109,6 +110,15 @@ namespace Vuforia
 				track_on_func();
 			}
 
+        }
+
+
+        /// <summary>
+        /// Reports the card's pose to TrackerInfo; repeated by OnTrackingFound while tracked.
+        /// </summary>
+        private void OnTrackingFoundWithTransform()
+        {
+            TrackerInfo.Instance.OnTrackableFound(mTrackableBehaviour.TrackableName, transform.position, transform.rotation);
         }
 
 
