@@ -87,12 +87,13 @@ public static class Program
     static void Show(GameObject o)
     {
         Console.WriteLine(o.name + (o.activeInHierarchy ? " active" : " inactive") + " position " + o.transform.position);
+        Console.WriteLine("  children = " + Format(o.transform.GetComponentsInChildren<Transform>(true).Where(t => t.parent == o.transform)));
         foreach (Component c in o.transform.GetComponentsInChildren<Component>(true).Where(c => c.gameObject == o && !(c is Transform)))
         {
             Console.WriteLine("  " + c.GetType().Name);
             for (Type t = c.GetType(); t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    Console.WriteLine("    " + f.Name.Replace("<", "").Replace(">k__BackingField", "") + " = " + Format(f.GetValue(c)));
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsLiteral) Console.WriteLine("    " + f.Name.Replace("<", "").Replace(">k__BackingField", "") + " = " + Format(f.GetValue(c)));
         }
     }
 

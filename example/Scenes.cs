@@ -131,6 +131,7 @@ public static class Scenes
         frames.IsOldButterflyVersion = old;
 
         GameObject inventory = Obj("InventoryContainer");
+        Add<Inventory>(inventory);
         GameObject oldWoman = Obj("Painting_OldWoman", null, 0, 0.5f, 2);
         SceneBehaviour womanScene = Add<SceneBehaviour>(oldWoman);
         womanScene.IsOldButterflyVersion = old;

@@ -72,6 +72,14 @@ public abstract class GameTest : IDisposable
         }).ToArray();
     }
 
+    protected static MainGame NewMainGame(GameObject[] cards)
+    {
+        MainGame game = Add<MainGame>("core");
+        game.target_dande1 = cards[0]; game.target_dande2 = cards[1]; game.target_dande3 = cards[2];
+        game.target_dande4 = cards[3]; game.target_dande5 = cards[4]; game.target_dande6 = cards[5];
+        return game;
+    }
+
     protected static void Track(GameObject card, bool found)
     {
         card.GetComponent<TrackableBehaviour>().SetStatus(found ? TrackableBehaviour.Status.TRACKED : TrackableBehaviour.Status.NOT_FOUND);

@@ -401,8 +401,8 @@ public class MainGame : MonoBehaviour {
                     {
                     }
 
-                    // The renderer is turned off before the object is deactivated; Find returns
-                    // null if "rain" is already inactive, so a second tap throws.
+                    // The renderer is turned off before the object is deactivated; Transform.Find
+                    // also finds "rain" once it is inactive, so a second tap repeats both.
                     if (hit.transform.gameObject.name == "Trigger_RoseShelter")
                     {
                         WeatherManager.transform.Find("rain").GetComponent<Renderer>().enabled = false;

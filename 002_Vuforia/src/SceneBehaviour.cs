@@ -44,6 +44,8 @@ public class SceneBehaviour : MonoBehaviour
         index_now = 0;
     }
     public moodState GetCurrentMood() { return enCurrentMood; }
+    // Sent by MainGame when a touched trigger changes this painting's mood.
+    void MoodUpdate(moodState newMood) { enCurrentMood = eNewMood = newMood; }
     static void wait_n_sec()
     {
         my_singleton.StartCoroutine(real_wait());
