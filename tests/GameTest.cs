@@ -53,6 +53,17 @@ public abstract class GameTest : IDisposable
         for (int i = 0; i < Math.Round(seconds / 0.02f); i++) Player.Frame(0.02f);
     }
 
+    /// <summary>An object by name, active or not.</summary>
+    protected static GameObject Named(string name) { return Player.Objects.First(o => o.name == name); }
+
+    /// <summary>Loads one of the start's scenes and runs its first frames.</summary>
+    protected static void Load(string scene)
+    {
+        Scenes.Register();
+        Player.LoadScene(scene);
+        Run(0.1f);
+    }
+
     protected static Camera MainCamera(string name = "ARCamera")
     {
         GameObject o = Make(name);

@@ -5,16 +5,8 @@ using Xunit;
 
 public class StoryTests : GameTest
 {
-    static GameObject Named(string name) { return Player.Objects.First(o => o.name == name); }
     static GameObject Card(int n) { return Named("ImageTargetCard_dande" + n); }
     static AnimationState Take(int painting) { return Named("painting_" + painting + "_animation").GetComponent<Animation>()["Take 001"]; }
-
-    static void Load(string scene)
-    {
-        Scenes.Register();
-        Player.LoadScene(scene);
-        Run(0.1f);
-    }
 
     [Fact]
     public void J2_NewStoryPlaysCardsInVisitOrder()
