@@ -36,10 +36,7 @@ namespace UnityEngine
         /// <summary>An empty world, clock and input.</summary>
         public static void Reset()
         {
-            foreach (GameObject o in objects.ToList()) o.Destroy();
-            invokes.Clear();
-            coroutines.Clear();
-            visible.Clear();
+            Unload();
             sceneToLoad = null;
             asyncLoad = null;
             firstFrame = true;
@@ -52,12 +49,17 @@ namespace UnityEngine
         /// <summary>Destroys the current scene's objects and builds the named scene.</summary>
         public static void LoadScene(string name)
         {
+            Unload();
+            Application.loadedLevelName = name;
+            Scenes[name]();
+        }
+
+        static void Unload()
+        {
             foreach (GameObject o in objects.ToList()) o.Destroy();
             invokes.Clear();
             coroutines.Clear();
             visible.Clear();
-            Application.loadedLevelName = name;
-            Scenes[name]();
         }
 
         /// <summary>Runs one frame of the given length, in the engine's order of messages.</summary>
