@@ -1,5 +1,5 @@
 // The start: does the engine's host part. Registers the game's scenes, loads one, then reads the
-// host's events from standard input, one a line, until the end of input.
+// host's events from standard input, one a line, until the end of input or until the game quits.
 using System;
 using System.Collections;
 using System.Globalization;
@@ -16,7 +16,7 @@ public static class Program
         Scenes.Register();
         Player.LoadScene(args.Length > 0 ? args[0] : "start");
         string line;
-        while ((line = Console.ReadLine()) != null)
+        while (Player.Running && (line = Console.ReadLine()) != null)
         {
             string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (w.Length == 0 || w[0].StartsWith("#")) continue;

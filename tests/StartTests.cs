@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -32,5 +34,15 @@ public class StartTests : GameTest
         Assert.Equal(scene, Application.loadedLevelName);
         Run(0.04f);
         Assert.Equal(new[] { "story" }, Player.Objects.Select(o => o.name));
+    }
+
+    [Fact]
+    public void J19_StartEndsWhenTheGameQuits()
+    {
+        TextReader input = Console.In;
+        Console.SetIn(new StringReader("wait 0.1\nkey Escape\nwait 0.1\nshow core\n"));
+        try { typeof(Scenes).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "dandelion_scene" } }); }
+        finally { Console.SetIn(input); }
+        Assert.EndsWith("Application quit\n", Log.Replace("\r", ""));
     }
 }
