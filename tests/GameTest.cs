@@ -22,7 +22,7 @@ public abstract class GameTest : IDisposable
         Console.SetOut(log);
     }
 
-    public void Dispose() { Console.SetOut(console); }
+    public virtual void Dispose() { Console.SetOut(console); }
 
     protected string Log { get { return log.ToString(); } }
 

@@ -32,7 +32,7 @@ public class RecorderTests : GameTest
         card = Cards().Reverse().First(c => { c.transform.position = new Vector3(1, 2, 3); return true; });
     }
 
-    public new void Dispose() { server.Dispose(); base.Dispose(); }
+    public override void Dispose() { server.Dispose(); base.Dispose(); }
 
     /// <summary>The records received (of one op, when given) once at least the given count have come and no more arrive.</summary>
     List<Dictionary<string, string>> Received(int atLeast, string op = null)
