@@ -29,7 +29,8 @@ public class RecorderTests : GameTest
         recorder.LocationInfo.TimeoutInSeconds = 1;
         recorder.InputUpdatePeriod = 0.2f;
         recorder.InputUpdateCancellationPeriod = 0.5f;
-        card = Cards().Reverse().First(c => { c.transform.position = new Vector3(1, 2, 3); return true; });
+        card = Cards()[5];
+        card.transform.position = new Vector3(1, 2, 3);
     }
 
     public override void Dispose() { server.Dispose(); base.Dispose(); }
