@@ -125,21 +125,18 @@ namespace UnityEngine
 
         public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, Mathf.Infinity, -1); }
 
+        /// <summary>A ray is a capsule of no length and no radius.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask)
         {
-            return Nearest(Colliders(layerMask).Select(c => (c, SweepDistance(ray.origin, ray.origin, 0, ray.direction, c))), maxDistance, ray, out hit);
+            return CapsuleCast(ray.origin, ray.origin, 0, ray.direction, out hit, maxDistance, layerMask);
         }
 
         /// <summary>Sweeps the capsule from point1 to point2 with the radius along the direction.</summary>
         public static bool CapsuleCast(Vector3 point1, Vector3 point2, float radius, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask)
         {
             Ray ray = new Ray(point1, direction);
-            return Nearest(Colliders(layerMask).Select(c => (c, SweepDistance(point1, point2, radius, ray.direction, c))), maxDistance, ray, out hit);
-        }
-
-        static bool Nearest(IEnumerable<(SphereCollider c, float d)> candidates, float maxDistance, Ray ray, out RaycastHit hit)
-        {
-            var best = candidates.Where(x => x.d >= 0 && x.d <= maxDistance).OrderBy(x => x.d).FirstOrDefault();
+            var best = Colliders(layerMask).Select(c => (c, d: SweepDistance(point1, point2, radius, ray.direction, c)))
+                .Where(x => x.d >= 0 && x.d <= maxDistance).OrderBy(x => x.d).FirstOrDefault();
             hit = new RaycastHit();
             if (best.c == null) return false;
             hit.collider = best.c;
