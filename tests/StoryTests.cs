@@ -91,6 +91,15 @@ public class StoryTests : GameTest
         Track(Card(3), true);
         Assert.True(butterfly.flying);
         Assert.Equal(butterfly_fly_across.OffCentre, ViewportX(butterfly, butterfly.xmax), 3);
+
+        MainGame.forward_flag = false;
+        try
+        {
+            Track(Card(6), true);
+            Run(1.1f);
+            Assert.DoesNotContain("Exception", Log);
+        }
+        finally { MainGame.forward_flag = true; }
     }
 
     static float ViewportX(butterfly_fly_across butterfly, float localX)
