@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -12,6 +13,7 @@ public class RecorderTests : GameTest
     readonly RecorderListener server;
     readonly Recorder recorder;
     readonly GameObject card;
+    readonly CultureInfo culture = CultureInfo.CurrentCulture;
 
     public RecorderTests()
     {
@@ -33,7 +35,7 @@ public class RecorderTests : GameTest
         card.transform.position = new Vector3(1, 2, 3);
     }
 
-    public override void Dispose() { server.Dispose(); base.Dispose(); }
+    public override void Dispose() { server.Dispose(); CultureInfo.CurrentCulture = culture; base.Dispose(); }
 
     /// <summary>The records received (of one op, when given) once at least the given count have come and no more arrive.</summary>
     List<Dictionary<string, string>> Received(int atLeast, string op = null)
@@ -50,6 +52,7 @@ public class RecorderTests : GameTest
     [Fact]
     public void J7_ServerReceivesEveryEventOfAPlay()
     {
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         Input.location.SetFix(1.5f, 103.25f, 10);
         Player.Frame(0.02f);
         Run(0.6f);
