@@ -26,7 +26,10 @@ public class SceneScriptTests : GameTest
         Assert.True(cata2.activeSelf);
         Run(4);
         Assert.True(cata2.transform.position.y > 0.1f);
-        Run(11);
+        Vector3 climbed = cata2.transform.position;
+        Run(1);
+        Assert.True(Vector3.Distance(climbed, cata2.transform.position) < 0.05f);
+        Run(10);
         Assert.False(cata1.activeSelf || cata2.activeSelf);
 
         Input.SetKeyDown("3");

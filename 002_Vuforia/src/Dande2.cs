@@ -89,7 +89,7 @@ public class Dande2 : MonoBehaviour {
            timer -= Time.deltaTime;
         }
 
-        if(timer <= 0.0f)
+        if(SceneNo == 2 && timer <= 0.0f)
         {
             SceneNo = 3;
         }
