@@ -130,6 +130,7 @@ public class StoryTests : GameTest
         Assert.False(picture.enabled || touch.enabled || extra.activeSelf);
 
         Track(card, true);
+        card.GetComponent<TrackableBehaviour>().SetStatus(TrackableBehaviour.Status.EXTENDED_TRACKED);
         Assert.True(picture.enabled && touch.enabled && extra.activeSelf);
         Run(1.1f);
         Assert.Equal(3, found.Count);

@@ -101,7 +101,9 @@ namespace Vuforia
 
             Debug.Log("Trackable " + mTrackableBehaviour.TrackableName + " found");
 
-            // Repeats at TrackerInfo's update period until OnTrackingLost cancels it.
+            // Repeats at TrackerInfo's update period until OnTrackingLost cancels it; a repeat
+            // left from an earlier found state is cancelled first, so only one runs.
+            CancelInvoke("OnTrackingFoundWithTransform");
             InvokeRepeating("OnTrackingFoundWithTransform",
                             0.0f, // no initial delay
                             TrackerInfo.Instance.UpdatePeriod);
