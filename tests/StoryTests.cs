@@ -61,7 +61,14 @@ public class StoryTests : GameTest
         Run(0.5f);
         Assert.False(Take(3).enabled || Take(2).enabled);
         Assert.False(Named("sleeping").activeSelf);
-        Assert.Equal(0, Named("core").GetComponent<arrow_control>().curr_index);
+        arrow_control arrows = Named("core").GetComponent<arrow_control>();
+        Assert.Equal(0, arrows.curr_index);
+        arrows.activate_arrow_index(1);
+        Run(0.1f);
+        Assert.False(Named("arrow2").GetComponent<Renderer>().enabled);
+        arrows.activate_arrow_index(6);
+        Run(0.1f);
+        Assert.True(Named("arrow2").GetComponent<Renderer>().enabled);
     }
 
     [Fact]

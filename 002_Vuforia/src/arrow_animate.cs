@@ -41,6 +41,10 @@ public class arrow_animate : MonoBehaviour
 	
 		if (animate_flag == true) 
 			{
+			// An arrow switched back on shows again.
+			foreach (Renderer r in GetComponentsInChildren<Renderer> (true)) {
+				r.enabled = true;
+			}
 			i += Time.deltaTime;
 			// Covers start to end in 1.5 s; past that, Lerp clamps at the end, dest_reached holds
 			// and the arrow loops from the start.
