@@ -178,6 +178,12 @@ public class SceneScriptTests : GameTest
         Player.Frame(0.02f);
         Assert.False(scene.animating_flag);
         Assert.Equal(0.1f, particles.startSpeed);
+        target.transform.position = new Vector3(0, 0, 5);
+        camera.transform.rotation = Quaternion.Euler(-15, 0, 0);
+        Player.Frame(0.02f);
+        Assert.False(scene.animating_flag);
+        camera.transform.rotation = Quaternion.identity;
+        target.transform.position = new Vector3(3, 0, 5);
         ray.enabled = false;
         cast.enabled = true;
         Player.Frame(0.02f);

@@ -22,9 +22,9 @@ public class sphere_cast : MonoBehaviour {
 		Vector3 ray_direction = camera.transform.forward;
 		Debug.DrawRay(transform.position, ray_direction * 1000, Color.red);
 		Renderer renderer = animating_plane.GetComponent<Renderer>();
-		// Ray from the main camera through this object's screen point, so hits follow where the
+		// Ray from this object along the camera's forward direction, so hits follow where the
 		// device points.
-		Ray ray = Camera.main.ScreenPointToRay(Camera.main.WorldToScreenPoint(transform.position));
+		Ray ray = new Ray(transform.position, ray_direction);
 		// While animating_plane is unseen nothing is written; the flag and particle settings keep
 		// their last values.
 		if(renderer.isVisible){
