@@ -50,6 +50,8 @@ public class SceneScriptTests : GameTest
         GameObject walker = Named("Catapillar");
         Assert.True(walker.transform.position.x >= -3.2f && walker.transform.position.x < -2.9f);
         Assert.True(walker.GetComponent<Animation>()["Look_Up"].enabled);
+        Assert.Equal(Vector3.zero, Named("cata").transform.localPosition);
+        Named("Dande6").SendMessage("start_animation");
         Run(4.5f);
         Assert.False(walker.GetComponent<Animation>().isPlaying);
         Assert.False(Named("cata").activeSelf);

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Walks cata toward cocoon_forming_spot, then swaps it for the cocoon and moves the ants along.
+/// Once start_animation is called, walks cata toward cocoon_forming_spot, then swaps it for the
+/// cocoon and moves the ants along.
 /// </summary>
 public class dande3_animation : MonoBehaviour {
 
@@ -27,6 +28,7 @@ public class dande3_animation : MonoBehaviour {
 	void FixedUpdate () {
 
 		Debug.Log("doh lolol " + cata.transform.localPosition + " " + cata.transform.forward);
+		if(!play_flag) return;
 		// Local positions are compared, so cata and the spot must share a parent; inactive cata
 		// keeps its transform, so this branch stays taken.
 		if(Vector3.Distance(cata.transform.localPosition, cocoon_forming_spot.transform.localPosition) < 0.2){
