@@ -118,6 +118,7 @@ public class RecorderTests : GameTest
         GameObject butterfly = Make("butterfly", camera.transform);
         butterfly.AddComponent<butterfly_fly_across>();
         Clips(butterfly, "Take 001", 1);
+        camera.transform.rotation = Quaternion.Euler(0, 40, 0);
         Screen.orientation = ScreenOrientation.LandscapeLeft;
         Run(0.6f);
         Assert.Equal(ScreenOrientation.Portrait, Screen.orientation);
@@ -133,5 +134,6 @@ public class RecorderTests : GameTest
         cloud.transform.position = Vector3.zero;
         Run(0.1f);
         Assert.Equal(Vector3.zero, cloud.transform.position);
+        Assert.Equal(0.15f, butterfly.transform.localPosition.z, 3);
     }
 }

@@ -21,7 +21,7 @@ public class butterfly_fly_across : MonoBehaviour
 	{
 		var camObject = transform.parent.gameObject;
 		// The camera's right axis in the parent's local space, so flight runs along screen x.
-		right_vect = camObject.transform.InverseTransformDirection(camObject.transform.rotation * camObject.transform.right);
+		right_vect = camObject.transform.InverseTransformDirection(camObject.transform.right);
 
 		ScreenAutoRotate.OrientationChanged += OnOrientationChanged;
 	}
