@@ -54,9 +54,9 @@ public class FrameAnimate : MonoBehaviour
     /// </summary>
     public void reset_state()
     {
-        // After this reset, forward playback resumes at materials[1], because the next step
+        // As in Start, forward playback resumes at materials[0], because the next step
         // increments first.
-        index_now = 0;
+        index_now = forward_flag ? -1 : 0;
     }
 
     // Update is called once per frame

@@ -50,10 +50,11 @@ public class LocationInfo : MonoBehaviour
         }
 
         // If we timed out, that's a failure and we'll call that out.
-        if (maxWait < 1)
+        if (maxWait < 1 && Input.location.status == LocationServiceStatus.Initializing)
         {
             Status = LocationStatus.TimedOut;
             StatusUpdate.SafeInvoke(null);
+            Input.location.Stop();
             yield break;
         }
 
@@ -62,6 +63,7 @@ public class LocationInfo : MonoBehaviour
         {
             Status = LocationStatus.UnableToDetermineDeviceLocation;
             StatusUpdate.SafeInvoke(null);
+            Input.location.Stop();
             yield break;
         }
 
