@@ -24,6 +24,11 @@ public class ScreenAutoRotate : MonoBehaviour
 		OrientationChanged += OnOrientationChange;
 	}
 
+	void OnDestroy ()
+	{
+		OrientationChanged -= OnOrientationChange;
+	}
+
 	int updateCounter;
 	void Update ()
 	{

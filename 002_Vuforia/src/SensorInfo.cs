@@ -66,6 +66,11 @@ public class SensorInfo : MonoBehaviour
         ScreenAutoRotate.OrientationChanged += OnScreenOrientationChanged;
     }
 
+    void OnDestroy()
+    {
+        ScreenAutoRotate.OrientationChanged -= OnScreenOrientationChanged;
+    }
+
     void Update()
     {
         // Device orientation is not exposed in AutoRotate class

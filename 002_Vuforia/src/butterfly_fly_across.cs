@@ -26,6 +26,11 @@ public class butterfly_fly_across : MonoBehaviour
 		ScreenAutoRotate.OrientationChanged += OnOrientationChanged;
 	}
 
+	void OnDestroy ()
+	{
+		ScreenAutoRotate.OrientationChanged -= OnOrientationChanged;
+	}
+
 	private void OnOrientationChanged(object sender, System.EventArgs e)
 	{
 		orientationChangedCounter = 10; // delay update to allow transition to complete
@@ -79,15 +84,16 @@ public class butterfly_fly_across : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Converts a viewport x to the parent's local x through a helper object; each call creates a
-	/// new GameObject.
+	/// Converts a viewport x to the parent's local x through a helper object, destroyed once read.
 	/// </summary>
 	private float GetXMax(float endx)
 	{
 		var newGameObject = new GameObject() {
 			transform = { parent = transform.parent, position = GetWorldPosition(endx) } };
 
-		return newGameObject.transform.localPosition.x;
+		float x = newGameObject.transform.localPosition.x;
+		Destroy(newGameObject);
+		return x;
 	}
 
 	/// <summary>

@@ -37,6 +37,9 @@ namespace UnityEngine
             if (component == null) return copy;
             return copy.GetComponent(original.GetType());
         }
+
+        /// <summary>Destroys a game object with its children.</summary>
+        public static void Destroy(Object obj) { ((GameObject)obj).Destroy(); }
     }
 
     public class GameObject : Object
@@ -118,6 +121,7 @@ namespace UnityEngine
 
         internal void Destroy()
         {
+            Player.Send(this, "OnDestroy", null);
             destroyed = true;
             Player.objects.Remove(this);
             foreach (Transform child in transform.children.ToList()) child.gameObject.Destroy();
