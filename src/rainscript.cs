@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class rainscript : MonoBehaviour
@@ -17,35 +16,35 @@ public class rainscript : MonoBehaviour
 
 	public virtual void LateUpdate()
 	{
-		Particle[] particleArray = (gameObject.GetComponent(typeof(ParticleEmitter)) as ParticleEmitter).particles;
-		int[] numArray = new int[particleArray.Length];
-		int num = 0;
+		Particle[] particles = GetComponent<ParticleEmitter>().particles;
+		int[] liveIndices = new int[particles.Length];
+		int liveCount = 0;
 		// Only the first particleCount entries are live particles; the array can be longer, so the
 		// loop bound comes from the emitter, not the array length.
-		for (int i = 0; i < (gameObject.GetComponent(typeof(ParticleEmitter)) as ParticleEmitter).particleCount; i++)
+		for (int i = 0; i < GetComponent<ParticleEmitter>().particleCount; i++)
 		{
-			if (particleArray[i].energy <= burstEnergy)
+			if (particles[i].energy <= burstEnergy)
 			{
-				numArray[num++] = i;
+				liveIndices[liveCount++] = i;
 			}
 			else
 			{
-				particleArray[i].color = Color.yellow;
+				particles[i].color = Color.yellow;
 				if (explosionObject)
 				{
-					Transform transform = (Transform) UnityEngine.Object.Instantiate(explosionObject, particleArray[i].position, Quaternion.identity);
-					transform.parent = gameObject.transform;
+					Transform explosion = (Transform) UnityEngine.Object.Instantiate(explosionObject, particles[i].position, Quaternion.identity);
+					explosion.parent = transform;
 				}
 			}
 		}
 		// Drops over the threshold are left out of the new array, so writing it back removes them.
-		Particle[] particleArray2 = new Particle[num];
-		for (int j = 0; j < num; j++)
+		Particle[] liveParticles = new Particle[liveCount];
+		for (int j = 0; j < liveCount; j++)
 		{
-			particleArray2[j] = particleArray[numArray[j]];
-			particleArray2[j].size = 0.85f;
+			liveParticles[j] = particles[liveIndices[j]];
+			liveParticles[j].size = 0.85f;
 		}
-		(gameObject.GetComponent(typeof(ParticleEmitter)) as ParticleEmitter).particles = particleArray2;
+		GetComponent<ParticleEmitter>().particles = liveParticles;
 	}
 
 	public virtual void Main()
