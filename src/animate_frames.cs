@@ -51,8 +51,7 @@ public class animate_frames : MonoBehaviour
 		
 		if(animating_flag)
 		{
-			int index_next = -1;
-			index_next = index_now + 1;
+			int index_next = index_now + 1;
 			// At the last material the frames either wrap or stop and reload the scene.
 			if(index_next == num_frames)
 			{

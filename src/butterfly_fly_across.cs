@@ -102,6 +102,6 @@ public class butterfly_fly_across : MonoBehaviour
 	private static Vector3 GetWorldPosition(float x)
 	{
 		var v = new Vector3(x, 0.5f, 0.15f);
-		return Camera.main.ViewportToWorldPoint(v);;
+		return Camera.main.ViewportToWorldPoint(v);
 	}
 }

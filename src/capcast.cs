@@ -20,7 +20,7 @@ public class capcast : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		Camera a_camera = ((Component)camera.GetComponent<Camera>()).GetComponent<Camera>();
+		Camera a_camera = camera.GetComponent<Camera>();
 
 		// Get the vector the camera is looking at
 		Vector3 dir = a_camera.transform.InverseTransformDirection(a_camera.transform.rotation * a_camera.transform.forward);

@@ -31,9 +31,7 @@ public class dande1_animation : MonoBehaviour {
 		// it again.
 		if(GetComponent<Animation>()["Take 001"].time > 2.8)
 		{
-			var childObj = transform.Find("Capsule001"); 
-			var childObjGameObject = (childObj.gameObject);
-			childObjGameObject.SetActive(false);
+			transform.Find("Capsule001").gameObject.SetActive(false);
 		}
 
 	}

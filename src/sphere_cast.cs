@@ -17,7 +17,7 @@ public class sphere_cast : MonoBehaviour {
 	void Update () {
 		RaycastHit hit;
 		bool ray_hit = false;
-		Camera camera = ar_cam.GetComponent<Camera>().GetComponent<Camera>();
+		Camera camera = ar_cam.GetComponent<Camera>();
 			
 		Vector3 ray_direction = camera.transform.forward;
 		Debug.DrawRay(transform.position, ray_direction * 1000, Color.red);
