@@ -64,12 +64,11 @@ public class Geolocation
 		double radLat1 = ToRad (point1.Latitude);
 		double radLat2 = ToRad (point2.Latitude);
 
-		// Despite the names, both differences are already in radians.
-		double degreeLat = ToRad (point2.Latitude - point1.Latitude);
-		double degreeLon = ToRad (point2.Longtitude - point1.Longtitude);
+		double deltaLat = ToRad (point2.Latitude - point1.Latitude);
+		double deltaLon = ToRad (point2.Longtitude - point1.Longtitude);
 
 		// a is the haversine of the central angle and lies between 0 and 1 for valid coordinates.
-		double a = Math.Pow(Math.Sin(degreeLat / 2), 2) + Math.Cos(radLat1) * Math.Cos(radLat2) * Math.Pow(Math.Sin(degreeLon / 2), 2);
+		double a = Math.Pow(Math.Sin(deltaLat / 2), 2) + Math.Cos(radLat1) * Math.Cos(radLat2) * Math.Pow(Math.Sin(deltaLon / 2), 2);
 		// c is the central angle in radians. For two points 1 degree of latitude apart on one
 		// meridian, c is about 0.01745, which gives about 111.2 km.
 		double c = 2 * Math.Atan2(Math.Sqrt(a), Math.Sqrt(1 - a));

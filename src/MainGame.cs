@@ -220,8 +220,8 @@ public class MainGame : MonoBehaviour {
 
             target_dande1.GetComponent<DefaultTrackableEventHandler>().track_on_func += () =>
             {
-                GameObject dandeAnim7 = GameObject.Find("ImageTargetCard_dande1/painting_6_animation");
-                dande6_animation dande6_script = dandeAnim7.GetComponent<dande6_animation>();
+                GameObject dandeAnim1 = GameObject.Find("ImageTargetCard_dande1/painting_6_animation");
+                dande6_animation dande6_script = dandeAnim1.GetComponent<dande6_animation>();
 
                 dande6_script.start_animation();
 

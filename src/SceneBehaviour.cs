@@ -85,15 +85,15 @@ public class SceneBehaviour : MonoBehaviour
     }
     void update_index_now()
     {
-        int total_time = materials.Length;
+        int frame_count = materials.Length;
         if (animating_flag)//这个判断是有蝶动画时候fram循环
         {
             int index_next = index_now;//动画的下一帧图片号码,不是正向时停在当前帧
             //正向循环
             if (MainGame.forward_flag)
             {
-                index_next = (index_now + 1) % total_time;//相邻下一帧图片号码,循环动画在最后一帧之后从第0个放起
-                if (index_next + 1 == total_time)//如果到了结尾
+                index_next = (index_now + 1) % frame_count;//相邻下一帧图片号码,循环动画在最后一帧之后从第0个放起
+                if (index_next + 1 == frame_count)//如果到了结尾
                 {
                     if (!loop)
                         animating_flag = false;//不循环动画结束

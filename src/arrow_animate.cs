@@ -9,12 +9,12 @@ public class arrow_animate : MonoBehaviour
 	
 	public Vector3 dir;
 	
-	float i;
+	float elapsed;
 	// Use this for initialization
 	void Start ()
 	{
 		update_dir();
-		i = 0;
+		elapsed = 0;
 	}
 	
 	/// <summary>
@@ -45,21 +45,21 @@ public class arrow_animate : MonoBehaviour
 			foreach (Renderer r in GetComponentsInChildren<Renderer> (true)) {
 				r.enabled = true;
 			}
-			i += Time.deltaTime;
+			elapsed += Time.deltaTime;
 			// Covers start to end in 1.5 s; past that, Lerp clamps at the end, dest_reached holds
 			// and the arrow loops from the start.
-			transform.position = Vector3.Lerp (start_pos.transform.position, end_pos.transform.position, i / 1.5f);
+			transform.position = Vector3.Lerp (start_pos.transform.position, end_pos.transform.position, elapsed / 1.5f);
 			
 			if (dest_reached ()) {
 				transform.position = start_pos.transform.position;
-				i = 0;
+				elapsed = 0;
 			}
 		} 
 		else 
 		{
 			// Inactive children are included.
-			Renderer[] renderer = GetComponentsInChildren<Renderer> (true);
-			foreach (Renderer r in renderer) {
+			Renderer[] renderers = GetComponentsInChildren<Renderer> (true);
+			foreach (Renderer r in renderers) {
 				r.enabled = false;
 			}
 		}
