@@ -126,16 +126,16 @@ public class MainGame : MonoBehaviour {
             setup_track_on(target_dande5);
             setup_track_on(target_dande6);
 
-            setup_on_last_frame(target_dande1, -0.19164f, 1.19164f);
-            setup_on_last_frame(target_dande2, -0.19164f,1.19164f);
+            setup_on_last_frame(target_dande1, butterfly_fly_across.BeyondLeft, butterfly_fly_across.BeyondRight);
+            setup_on_last_frame(target_dande2, butterfly_fly_across.BeyondLeft, butterfly_fly_across.BeyondRight);
 
-            // Card 3 starts its last-frame flight at 0.5988057 because its track-on handler below
-            // already flies the butterfly from -0.19164 to that same point.
-            setup_on_last_frame(target_dande3,0.5988057f, 1.19164f);
+            // Card 3 starts its last-frame flight at OffCentre because its track-on handler below
+            // already flies the butterfly from BeyondLeft to that same point.
+            setup_on_last_frame(target_dande3, butterfly_fly_across.OffCentre, butterfly_fly_across.BeyondRight);
 
-            setup_on_last_frame(target_dande4, -0.19164f, 1.19164f);
+            setup_on_last_frame(target_dande4, butterfly_fly_across.BeyondLeft, butterfly_fly_across.BeyondRight);
 
-            setup_on_last_frame(target_dande5, -0.19164f, 1.19164f);
+            setup_on_last_frame(target_dande5, butterfly_fly_across.BeyondLeft, butterfly_fly_across.BeyondRight);
 
 
         }
@@ -149,7 +149,7 @@ public class MainGame : MonoBehaviour {
         {
             target_dande3.GetComponent<DefaultTrackableEventHandler>().track_on_func += () =>
             {
-                butterfly.GetComponent<butterfly_fly_across>().start_flying(-0.19164f, 0.5988057f);
+                butterfly.GetComponent<butterfly_fly_across>().start_flying(butterfly_fly_across.BeyondLeft, butterfly_fly_across.OffCentre);
                 return true;
             };
 
