@@ -6,7 +6,7 @@ using Xunit;
 public class CoreTests : GameTest
 {
     [Fact]
-    public void J6_MoodInputMapsToState()
+    public void MoodInputMapsToState()
     {
         Add<TrackerInfo>("Database Manager");
         MainGame game = NewMainGame(Cards());
@@ -22,7 +22,7 @@ public class CoreTests : GameTest
     }
 
     [Fact]
-    public void J9_ContinuousAutofocusIsSetAndReapplied()
+    public void ContinuousAutofocusIsSetAndReapplied()
     {
         Add<Autofocus>("ARCamera");
         Player.Frame(0.02f);
@@ -35,7 +35,7 @@ public class CoreTests : GameTest
     }
 
     [Fact]
-    public void J9_CameraWithoutAutofocusLogsFailure()
+    public void CameraWithoutAutofocusLogsFailure()
     {
         CameraDevice.Instance.SupportsContinuousAutofocus = false;
         try
@@ -48,7 +48,7 @@ public class CoreTests : GameTest
     }
 
     [Fact]
-    public void J11_ReportsListLiveValues()
+    public void ReportsListLiveValues()
     {
         SensorInfo sensors = Add<SensorInfo>("Database Manager");
         LocationInfo location = sensors.gameObject.AddComponent<LocationInfo>();
@@ -67,7 +67,7 @@ public class CoreTests : GameTest
     }
 
     [Fact]
-    public void J21_NullHelpersAndHaversine()
+    public void NullHelpersAndHaversine()
     {
         string none = null;
         Assert.Equal(0, none.IfNotNull(s => s.Length));

@@ -50,7 +50,7 @@ public class RecorderTests : GameTest
     }
 
     [Fact]
-    public void J7_ServerReceivesEveryEventOfAPlay()
+    public void ServerReceivesEveryEventOfAPlay()
     {
         CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         Input.location.SetFix(1.5f, 103.25f, 10);
@@ -82,7 +82,7 @@ public class RecorderTests : GameTest
     }
 
     [Fact]
-    public void J7_InputUpdatesGoOnWhenTheCardReturnsWithinThePeriod()
+    public void InputUpdatesGoOnWhenTheCardReturnsWithinThePeriod()
     {
         Run(0.6f);
         Track(card, true);
@@ -100,7 +100,7 @@ public class RecorderTests : GameTest
     [InlineData("off", "NotEnabledByUser")]
     [InlineData("fail", "UnableToDetermineDeviceLocation")]
     [InlineData("none", "TimedOut")]
-    public void J7_LocationFailuresArePosted(string gps, string status)
+    public void LocationFailuresArePosted(string gps, string status)
     {
         if (gps == "off") Input.location.SetDisabledByUser();
         if (gps == "fail") Input.location.SetFailed();
@@ -110,7 +110,7 @@ public class RecorderTests : GameTest
     }
 
     [Fact]
-    public void J10_ScreenRotationIsReportedAndTheCloudPutBack()
+    public void ScreenRotationIsReportedAndTheCloudPutBack()
     {
         Camera camera = MainCamera();
         GameObject cloud = Make("cloud", camera.transform, new Vector3(0.1f, 0, 1));

@@ -8,7 +8,7 @@ public class SceneScriptTests : GameTest
     static bool Active(string name) { return Named(name).activeInHierarchy; }
 
     [Fact]
-    public void J12_KeysSwitchTheCaterpillarScenes()
+    public void KeysSwitchTheCaterpillarScenes()
     {
         Load("keys");
         Assert.DoesNotContain(Enumerable.Range(1, 6), n => Named("Dande" + n).activeSelf);
@@ -42,7 +42,7 @@ public class SceneScriptTests : GameTest
     }
 
     [Fact]
-    public void J13_SingleCreatureAnimations()
+    public void SingleCreatureAnimations()
     {
         Load("keys");
         foreach (string key in new[] { "1", "6" }) Input.SetKeyDown(key);
@@ -76,7 +76,7 @@ public class SceneScriptTests : GameTest
     }
 
     [Fact]
-    public void J14_ButterfliesRoamBetweenPoints()
+    public void ButterfliesRoamBetweenPoints()
     {
         Vector3[] points = { new Vector3(2, 0, 0), new Vector3(-2, 1, 0) };
         GameObject butterfly = Make("butterfly");
@@ -98,7 +98,7 @@ public class SceneScriptTests : GameTest
     }
 
     [Fact]
-    public void J15_FrameAnimations()
+    public void FrameAnimations()
     {
         Material[] frames = Enumerable.Range(0, 4).Select(i => new Material("f" + i)).ToArray();
         GameObject panel = Make("panel");
@@ -149,7 +149,7 @@ public class SceneScriptTests : GameTest
     }
 
     [Fact]
-    public void J16_GazeTriggersSetTheAnimatingFlag()
+    public void GazeTriggersSetTheAnimatingFlag()
     {
         Camera camera = MainCamera();
         SceneBehaviour scene = Add<SceneBehaviour>("painting");
@@ -196,7 +196,7 @@ public class SceneScriptTests : GameTest
     }
 
     [Fact]
-    public void J17_ShakeRevealsForGood()
+    public void ShakeRevealsForGood()
     {
         ShakeTrigger shake = Add<ShakeTrigger>("shake");
         shake.obj_to_chg = Make("secret");
@@ -212,7 +212,7 @@ public class SceneScriptTests : GameTest
     }
 
     [Fact]
-    public void J18_TestSpheresMoveAndReturn()
+    public void TestSpheresMoveAndReturn()
     {
         Camera camera = MainCamera();
         GUITexture texture = Add<GUITexture>("texture");
@@ -239,7 +239,7 @@ public class SceneScriptTests : GameTest
     }
 
     [Fact]
-    public void J19_MenuIsDrawnAndEscapeQuits()
+    public void MenuIsDrawnAndEscapeQuits()
     {
         Buttons menu = Add<Buttons>("Menu");
         menu.x = 30;
@@ -257,7 +257,7 @@ public class SceneScriptTests : GameTest
     }
 
     [Fact]
-    public void J20_ClipHelpers()
+    public void ClipHelpers()
     {
         flower_animation flower = Add<flower_animation>("Flower");
         Clips(flower.gameObject, "Scene", 1);

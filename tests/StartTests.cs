@@ -14,7 +14,7 @@ public class StartTests : GameTest
     [InlineData("off", 0f, 0f, 0f, "dandelion_scene")]
     [InlineData("fail", 0f, 0f, 0f, "dandelion_scene")]
     [InlineData("none", 0f, 0f, 0f, "dandelion_scene")]
-    public void J1_StoryIsChosenByLocation(string gps, float lat, float lon, float accuracy, string scene)
+    public void StoryIsChosenByLocation(string gps, float lat, float lon, float accuracy, string scene)
     {
         foreach (string name in new[] { "dandelion_scene", "dandelion_scene_rev227" })
             Player.Scenes[name] = () => Make("story");
@@ -37,7 +37,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void J19_StartEndsWhenTheGameQuits()
+    public void StartEndsWhenTheGameQuits()
     {
         TextReader input = Console.In;
         Console.SetIn(new StringReader("wait 0.1\nkey Escape\nwait 0.1\nshow core\n"));

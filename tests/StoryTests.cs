@@ -9,7 +9,7 @@ public class StoryTests : GameTest
     static AnimationState Take(int painting) { return Named("painting_" + painting + "_animation").GetComponent<Animation>()["Take 001"]; }
 
     [Fact]
-    public void J2_NewStoryPlaysCardsInVisitOrder()
+    public void NewStoryPlaysCardsInVisitOrder()
     {
         Load("dandelion_scene");
         arrow_control arrows = Named("core").GetComponent<arrow_control>();
@@ -53,7 +53,7 @@ public class StoryTests : GameTest
     }
 
     [Fact]
-    public void J2_CardOutOfOrderPlaysNothing()
+    public void CardOutOfOrderPlaysNothing()
     {
         Load("dandelion_scene");
         Track(Card(4), true);
@@ -72,7 +72,7 @@ public class StoryTests : GameTest
     }
 
     [Fact]
-    public void J3_OldStoryStepsFramesAndFliesTheButterfly()
+    public void OldStoryStepsFramesAndFliesTheButterfly()
     {
         Load("dandelion_scene_rev227");
         butterfly_fly_across butterfly = Named("butterfly").GetComponent<butterfly_fly_across>();
@@ -116,7 +116,7 @@ public class StoryTests : GameTest
     }
 
     [Fact]
-    public void J4_CardContentShownWhileTrackedAndPoseReported()
+    public void CardContentShownWhileTrackedAndPoseReported()
     {
         TrackerInfo tracker = Add<TrackerInfo>("Database Manager");
         tracker.UpdatePeriod = 0.5f;

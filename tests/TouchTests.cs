@@ -33,7 +33,7 @@ public class TouchTests : GameTest
     }
 
     [Fact]
-    public void J5_TouchesFillTheInventoryAndChangeTheScene()
+    public void TouchesFillTheInventoryAndChangeTheScene()
     {
         bool machine = MainGame.lab_test_machine_running;
         Touch("Item_Rose");
@@ -54,7 +54,7 @@ public class TouchTests : GameTest
     }
 
     [Fact]
-    public void J5_TouchOnNothingLogsTheMiss()
+    public void TouchOnNothingLogsTheMiss()
     {
         Input.SetTouch(new Vector2(5, 5));
         Player.Frame(0.02f);
@@ -63,7 +63,7 @@ public class TouchTests : GameTest
     }
 
     [Fact]
-    public void J8_DropsAboveBurstEnergyBurst()
+    public void DropsAboveBurstEnergyBurst()
     {
         GameObject explosion = Make("explosion");
         rainscript script = rain.AddComponent<rainscript>();
