@@ -22,17 +22,17 @@ public class ButterflyBehaviour : MonoBehaviour
         {
             // Random.value runs from 0 to 1, so this truncates to 0..100 before the modulo. For
             // example, 0.47 with three positions gives 47 % 3 = 2.
-            int val = (int)(UnityEngine.Random.value * 100) % PositionArray.Length;
+            int positionIndex = (int)(UnityEngine.Random.value * 100) % PositionArray.Length;
             // This gives a value from 0 to 9, so the tween speed below lies between 10.2 and 19.2.
             int speedVal = (int)(UnityEngine.Random.value * 100) % 10;
-            Transform val1 = PositionArray[val];
-            transform.LookAt(val1);
+            Transform target = PositionArray[positionIndex];
+            transform.LookAt(target);
             transform.Rotate(0, 180, 0);
             // When the tween finishes it calls this method again, so the butterfly keeps choosing
             // new targets. With an empty PositionArray it never moves.
             iTween.MoveTo(gameObject, iTween.Hash(
                     "looktime", 0.8,
-                    "position", val1,
+                    "position", target,
                     "time", 0.08,
                     "delay", 0.5,
                     "speed", 10.2 + speedVal,
